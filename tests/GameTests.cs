@@ -136,7 +136,7 @@ public class GameTests
             Play.Do(game, "wait 3.1");
             Assert.Contains(" x ", Play.Question);
         }
-        Assert.Equal(2, Play.Count("ad banner hidden") - 1);
+        Assert.Equal(3, Play.Count("ad banner hidden")); // at launch, then once for each leave
         Play.Answer(game, 0, true);
         Play.Do(game, "wait 3.1");
         Assert.Contains(" + ", Play.Question);
