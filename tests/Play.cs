@@ -54,16 +54,17 @@ static class Play
 
     public static void Do(brain game, string command) => Assert.True(Scene.Command(game, command));
 
-    /// <summary>The texts drawn on a player's half: player 0 the bottom, player 1 the top.</summary>
-    public static List<string> On(int player) =>
-        Engine.drawn.Where(drawn => drawn.screen.y < 960 == (player == 1)).Select(drawn => drawn.text).ToList();
+    /// <summary>Player 0 reads the bottom half of the 1920-pixel screen, player 1 the top.</summary>
+    static bool OnHalf(Drawn drawn, int player) => drawn.screen.y < 960 == (player == 1);
+
+    public static List<string> On(int player) => Engine.drawn.Where(drawn => OnHalf(drawn, player)).Select(drawn => drawn.text).ToList();
 
     public static List<string> Texts(string kind) => Engine.drawn.Where(drawn => drawn.kind == kind).Select(drawn => drawn.text).ToList();
 
     /// <summary>Taps the button with this text on the player's half.</summary>
     public static void Tap(brain game, int player, string text)
     {
-        var rect = Engine.drawn.First(drawn => drawn.kind.EndsWith("Button") && drawn.text == text && drawn.screen.y < 960 == (player == 1)).screen;
+        var rect = Engine.drawn.First(drawn => drawn.kind.EndsWith("Button") && drawn.text == text && OnHalf(drawn, player)).screen;
         Do(game, FormattableString.Invariant($"tap {rect.x + rect.width / 2} {rect.y + rect.height / 2}"));
     }
 
