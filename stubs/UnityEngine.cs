@@ -273,10 +273,18 @@ namespace UnityEngine
 
         public static void DrawTexture(Rect position, Texture2D image) => Draw("DrawTexture", position, string.Empty);
 
-        public static bool Button(Rect position, string text, GUIStyle style) => Draw("Button", position, text) != null;
+        public static bool Button(Rect position, string text, GUIStyle style)
+        {
+            Draw("Button", position, text);
+            return Hit(position) != null;
+        }
 
         // A tap is pressed for its one frame, so a button held down is a tap on it in each frame.
-        public static bool RepeatButton(Rect position, string text) => Draw("RepeatButton", position, text) != null;
+        public static bool RepeatButton(Rect position, string text)
+        {
+            Draw("RepeatButton", position, text);
+            return Hit(position) != null;
+        }
 
         public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
         {
@@ -296,9 +304,9 @@ namespace UnityEngine
 
         /// <summary>
         /// Records the element, with the bounds of two opposite corners (right for turns by multiples of 90
-        /// degrees), and returns the tap's point in GUI space when it lands on it.
+        /// degrees).
         /// </summary>
-        static Vector2? Draw(string kind, Rect position, string text)
+        static void Draw(string kind, Rect position, string text)
         {
             var corners = new[]
             {
@@ -308,9 +316,9 @@ namespace UnityEngine
             float left = MathF.Min(corners[0].X, corners[1].X), top = MathF.Min(corners[0].Y, corners[1].Y);
             Engine.drawn.Add(new Drawn(kind, text, new Rect(left, top, MathF.Abs(corners[1].X - corners[0].X),
                                                            MathF.Abs(corners[1].Y - corners[0].Y)), backgroundColor));
-            return Hit(position);
         }
 
+        /// <summary>The tap's point in GUI space when it lands on the rect, else null.</summary>
         static Vector2? Hit(Rect position)
         {
             if (Event.current.type != EventType.MouseDown || !Numerics.Matrix4x4.Invert(matrix.value, out var inverse))
