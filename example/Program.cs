@@ -25,12 +25,14 @@ void Print()
     foreach (var drawn in Engine.drawn)
     {
         var rect = drawn.screen;
-        var text = $"{drawn.kind} \"{drawn.text.Replace("\n", "\\n")}\" at {(int)MathF.Round(rect.x)},{(int)MathF.Round(rect.y)} size {(int)MathF.Round(rect.width)}x{(int)MathF.Round(rect.height)}";
+        var text = $"{drawn.kind} \"{drawn.text.Replace("\n", "\\n")}\" at {Whole(rect.x)},{Whole(rect.y)} size {Whole(rect.width)}x{Whole(rect.height)}";
         var color = drawn.background;
         if (!color.Equals(Color.white))
-            text += $" background #{(int)MathF.Round(color.r * 255):X2}{(int)MathF.Round(color.g * 255):X2}{(int)MathF.Round(color.b * 255):X2}";
+            text += $" background #{Whole(color.r * 255):X2}{Whole(color.g * 255):X2}{Whole(color.b * 255):X2}";
         Console.WriteLine(text);
     }
     if (game.musicGO.activeSelf)
         Console.WriteLine("music GameObject active");
 }
+
+static int Whole(float value) => (int)MathF.Round(value);
