@@ -323,7 +323,7 @@ public class brain : MonoBehaviour
     /// </summary>
     public virtual void OnApplicationPause(bool pauseStatus)
     {
-        if (pauseStatus && startGame != 0)
+        if (pauseStatus && startGame == 1)
         {
             ads.Hide();
             adsState = false;

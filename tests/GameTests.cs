@@ -105,6 +105,7 @@ public class GameTests
     {
         var game = Play.Game(Play.ThreeRounds);
         Play.PlayOut(game, 1);
+        Play.Do(game, "pause"); // the winner screen stays through a pause
         Assert.Equal(new[] { "YOU LOSE!<size=58>\n0 vs 6</size>" }, Play.On(0));
         Assert.Equal(new[] { "YOU WIN!<size=58>\n6 vs 0</size>" }, Play.On(1));
         Play.Do(game, "wait 5");
