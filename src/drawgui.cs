@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class drawgui : MonoBehaviour
@@ -29,63 +28,63 @@ public class drawgui : MonoBehaviour
         }
         GUI.backgroundColor = Color.white;
         if (brain.score[0] > 0)
-            GUI.Label(new Rect(20, 970, 200, 120), RuntimeServices.op_Addition(string.Empty, brain.score[0]), GUI.skin.customStyles[13]);
+            GUI.Label(new Rect(20, 970, 200, 120), brain.score[0].ToString(), GUI.skin.customStyles[13]);
         else if (brain.score[0] < 0)
-            GUI.Label(new Rect(20, 970, 200, 120), RuntimeServices.op_Addition(string.Empty, brain.score[0]), GUI.skin.customStyles[14]);
+            GUI.Label(new Rect(20, 970, 200, 120), brain.score[0].ToString(), GUI.skin.customStyles[14]);
         else
-            GUI.Label(new Rect(20, 970, 200, 120), RuntimeServices.op_Addition(string.Empty, brain.score[0]), GUI.skin.customStyles[13]);
-        GUI.Label(new Rect(20, 1080, 1160, 280), RuntimeServices.op_Addition(string.Empty, data[2]), GUI.skin.customStyles[3]);
+            GUI.Label(new Rect(20, 970, 200, 120), brain.score[0].ToString(), GUI.skin.customStyles[13]);
+        GUI.Label(new Rect(20, 1080, 1160, 280), data[2], GUI.skin.customStyles[3]);
         // RepeatButton reports true on every frame it is held; isCorrect ignores everything after
         // the first answer.
-        if (GUI.RepeatButton(new Rect(20, 1400, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[0])))
+        if (GUI.RepeatButton(new Rect(20, 1400, 570, 160), tempdata[0]))
             brain.isCorrect(0, tempdata[0], data[3]);
-        if (GUI.RepeatButton(new Rect(610, 1400, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[1])))
+        if (GUI.RepeatButton(new Rect(610, 1400, 570, 160), tempdata[1]))
             brain.isCorrect(0, tempdata[1], data[3]);
-        if (GUI.RepeatButton(new Rect(20, 1580, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[2])))
+        if (GUI.RepeatButton(new Rect(20, 1580, 570, 160), tempdata[2]))
             brain.isCorrect(0, tempdata[2], data[3]);
-        if (GUI.RepeatButton(new Rect(610, 1580, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[3])))
+        if (GUI.RepeatButton(new Rect(610, 1580, 570, 160), tempdata[3]))
             brain.isCorrect(0, tempdata[3], data[3]);
         // The player who answered sees Correct or Incorrect on their own half; the lines after
         // this show only the correct answer on the other half.
         if (brain.answerdCorrectPlayer == 0 && brain.playing == 2)
             GUI.Label(new Rect(20, 1400, 1160, 340), "Correct!", GUI.skin.customStyles[9]);
         else if (brain.answerdCorrectPlayer == 0 && brain.playing == 3)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Incorrect!<size=58>\n", RuntimeServices.op_Addition("Correct Answer: ", data[3])), "</size>"), GUI.skin.customStyles[10]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Incorrect!<size=58>\n" + "Correct Answer: " + data[3] + "</size>", GUI.skin.customStyles[10]);
         if (brain.answerdCorrectPlayer == 1 && brain.playing == 2)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition("Correct Answer: ", data[3]), GUI.skin.customStyles[11]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Correct Answer: " + data[3], GUI.skin.customStyles[11]);
         else if (brain.answerdCorrectPlayer == 1 && brain.playing == 3)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition("Correct Answer: ", data[3]), GUI.skin.customStyles[11]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Correct Answer: " + data[3], GUI.skin.customStyles[11]);
         if (brain.playing == 5)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Out of Time!<size=58>\n", RuntimeServices.op_Addition("Correct Answer: ", data[3])), "</size>"), GUI.skin.customStyles[12]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Out of Time!<size=58>\n" + "Correct Answer: " + data[3] + "</size>", GUI.skin.customStyles[12]);
         // The pivot is in screen pixels, the centre of the scaled canvas once GUISizerJS has
         // centred it.
         var pivotPoint = new Vector2(Screen.width / 2, Screen.height / 2);
         GUIUtility.RotateAroundPivot(180, pivotPoint);
         if (brain.score[1] > 0)
-            GUI.Label(new Rect(20, 970, 200, 150), RuntimeServices.op_Addition(string.Empty, brain.score[1]), GUI.skin.customStyles[13]);
+            GUI.Label(new Rect(20, 970, 200, 150), brain.score[1].ToString(), GUI.skin.customStyles[13]);
         else if (brain.score[1] < 0)
-            GUI.Label(new Rect(20, 970, 200, 120), RuntimeServices.op_Addition(string.Empty, brain.score[1]), GUI.skin.customStyles[14]);
+            GUI.Label(new Rect(20, 970, 200, 120), brain.score[1].ToString(), GUI.skin.customStyles[14]);
         else
-            GUI.Label(new Rect(20, 970, 200, 120), RuntimeServices.op_Addition(string.Empty, brain.score[1]), GUI.skin.customStyles[13]);
-        GUI.Label(new Rect(20, 1080, 1160, 280), RuntimeServices.op_Addition(string.Empty, data[2]), GUI.skin.customStyles[3]);
-        if (GUI.RepeatButton(new Rect(20, 1400, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[0])))
+            GUI.Label(new Rect(20, 970, 200, 120), brain.score[1].ToString(), GUI.skin.customStyles[13]);
+        GUI.Label(new Rect(20, 1080, 1160, 280), data[2], GUI.skin.customStyles[3]);
+        if (GUI.RepeatButton(new Rect(20, 1400, 570, 160), tempdata[0]))
             brain.isCorrect(1, tempdata[0], data[3]);
-        if (GUI.RepeatButton(new Rect(610, 1400, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[1])))
+        if (GUI.RepeatButton(new Rect(610, 1400, 570, 160), tempdata[1]))
             brain.isCorrect(1, tempdata[1], data[3]);
-        if (GUI.RepeatButton(new Rect(20, 1580, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[2])))
+        if (GUI.RepeatButton(new Rect(20, 1580, 570, 160), tempdata[2]))
             brain.isCorrect(1, tempdata[2], data[3]);
-        if (GUI.RepeatButton(new Rect(610, 1580, 570, 160), RuntimeServices.op_Addition(string.Empty, tempdata[3])))
+        if (GUI.RepeatButton(new Rect(610, 1580, 570, 160), tempdata[3]))
             brain.isCorrect(1, tempdata[3], data[3]);
         if (brain.answerdCorrectPlayer == 1 && brain.playing == 2)
             GUI.Label(new Rect(20, 1400, 1160, 340), "Correct!", GUI.skin.customStyles[9]);
         else if (brain.answerdCorrectPlayer == 1 && brain.playing == 3)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Incorrect!<size=58>\n", RuntimeServices.op_Addition("Correct Answer: ", data[3])), "</size>"), GUI.skin.customStyles[10]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Incorrect!<size=58>\n" + "Correct Answer: " + data[3] + "</size>", GUI.skin.customStyles[10]);
         if (brain.answerdCorrectPlayer == 0 && brain.playing == 2)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition("Correct Answer: ", data[3]), GUI.skin.customStyles[11]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Correct Answer: " + data[3], GUI.skin.customStyles[11]);
         else if (brain.answerdCorrectPlayer == 0 && brain.playing == 3)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition("Correct Answer: ", data[3]), GUI.skin.customStyles[11]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Correct Answer: " + data[3], GUI.skin.customStyles[11]);
         if (brain.playing == 5)
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Out of Time!<size=58>\n", RuntimeServices.op_Addition("Correct Answer: ", data[3])), "</size>"), GUI.skin.customStyles[12]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "Out of Time!<size=58>\n" + "Correct Answer: " + data[3] + "</size>", GUI.skin.customStyles[12]);
     }
 
     /// <summary>
@@ -129,7 +128,7 @@ public class drawgui : MonoBehaviour
                 brain.roundsCounter = brain.roundsPerCat;
                 brain.credits = false;
             }
-            GUI.Label(new Rect(200, 350, 800, 200), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<b>Rounds:</b>\n", "<size=70><b>"), brain.roundsPerCat), "</b></size>"));
+            GUI.Label(new Rect(200, 350, 800, 200), "<b>Rounds:</b>\n" + "<size=70><b>" + brain.roundsPerCat + "</b></size>");
             // Cast to int cuts off the fraction, giving 3 to 100 rounds per category.
             brain.roundsPerCat = (int)GUI.HorizontalSlider(new Rect(200, 550, 794, 90), (float)brain.roundsPerCat, 3f, 100f);
             if (!brain.credits)
@@ -153,21 +152,21 @@ public class drawgui : MonoBehaviour
         // word, so the two halves show opposite results.
         if (score[0] == score[1])
         {
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TIE!<size=58>\n", score[0]), " vs "), score[1]), "</size>"), GUI.skin.customStyles[12]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "TIE!<size=58>\n" + score[0] + " vs " + score[1] + "</size>", GUI.skin.customStyles[12]);
             GUIUtility.RotateAroundPivot(180, pivotPoint);
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TIE!<size=58>\n", score[1]), " vs "), score[0]), "</size>"), GUI.skin.customStyles[12]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "TIE!<size=58>\n" + score[1] + " vs " + score[0] + "</size>", GUI.skin.customStyles[12]);
         }
         else if (score[0] > score[1])
         {
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("YOU WIN!<size=58>\n", score[0]), " vs "), score[1]), "</size>"), GUI.skin.customStyles[9]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "YOU WIN!<size=58>\n" + score[0] + " vs " + score[1] + "</size>", GUI.skin.customStyles[9]);
             GUIUtility.RotateAroundPivot(180, pivotPoint);
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("YOU LOSE!<size=58>\n", score[1]), " vs "), score[0]), "</size>"), GUI.skin.customStyles[10]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "YOU LOSE!<size=58>\n" + score[1] + " vs " + score[0] + "</size>", GUI.skin.customStyles[10]);
         }
         else if (score[1] > score[0])
         {
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("YOU LOSE!<size=58>\n", score[0]), " vs "), score[1]), "</size>"), GUI.skin.customStyles[10]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "YOU LOSE!<size=58>\n" + score[0] + " vs " + score[1] + "</size>", GUI.skin.customStyles[10]);
             GUIUtility.RotateAroundPivot(180, pivotPoint);
-            GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("YOU WIN!<size=58>\n", score[1]), " vs "), score[0]), "</size>"), GUI.skin.customStyles[9]);
+            GUI.Label(new Rect(20, 1400, 1160, 340), "YOU WIN!<size=58>\n" + score[1] + " vs " + score[0] + "</size>", GUI.skin.customStyles[9]);
         }
         if (brain.yieldTimer == false)
         {
@@ -194,9 +193,9 @@ public class drawgui : MonoBehaviour
     public static void getReady()
     {
         // startcountd counts 3, 2, 1 through delayNextRound.
-        GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition("GET READY!\n", brain.startcountd), GUI.skin.customStyles[12]);
+        GUI.Label(new Rect(20, 1400, 1160, 340), "GET READY!\n" + brain.startcountd, GUI.skin.customStyles[12]);
         var pivotPoint = new Vector2(Screen.width / 2, Screen.height / 2);
         GUIUtility.RotateAroundPivot(180, pivotPoint);
-        GUI.Label(new Rect(20, 1400, 1160, 340), RuntimeServices.op_Addition("GET READY!\n", brain.startcountd), GUI.skin.customStyles[12]);
+        GUI.Label(new Rect(20, 1400, 1160, 340), "GET READY!\n" + brain.startcountd, GUI.skin.customStyles[12]);
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Boo runtime's RuntimeServices: the conversions and string addition that the compiled
-// scripts in src/ call.
+// Stand-in for the Boo runtime's RuntimeServices: the conversion that the compiled scripts in src/ call.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -12,9 +11,5 @@ namespace Boo.Lang.Runtime
                 return value;
             return toType == typeof(string) ? value.ToString() : Convert.ChangeType(value, toType);
         }
-
-        public static string op_Addition(string lhs, string rhs) => lhs + rhs;
-
-        public static string op_Addition(string lhs, object rhs) => lhs + rhs;
     }
 }
