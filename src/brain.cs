@@ -74,7 +74,7 @@ public class brain : MonoBehaviour
         // change startscore.
         score = startscore;
         seconds = countDownTime;
-        foreach (TextAsset ua2 in dbArray)
+        foreach (TextAsset db in dbArray)
         {
             catRealCount += 1;
         }
@@ -89,7 +89,6 @@ public class brain : MonoBehaviour
 
     public virtual void Update()
     {
-        var flag = true;
         if (startGame == 1)
         {
             if (adsState == false)
@@ -154,7 +153,7 @@ public class brain : MonoBehaviour
                 roundsCounter++;
             }
         }
-        else if (startGame == 0 && adsState == flag)
+        else if (startGame == 0 && adsState)
         {
             ads.Hide();
             adsState = false;
@@ -192,12 +191,11 @@ public class brain : MonoBehaviour
         // Picks a random remaining line and removes it below, so a question is not repeated inside
         // one category.
         var rand = UnityEngine.Random.Range(0, arr.length);
+        object line = arr[rand];
+        if (!(line is string))
+            line = RuntimeServices.Coerce(line, typeof (string));
         // This is the regex escape for a tab.
-        var text = "\\t";
-        object obj = arr[rand];
-        if (!(obj is string))
-            obj = RuntimeServices.Coerce(obj, typeof (string));
-        var cell = (UnityScript.Lang.Array)Regex.Split((string)obj, text);
+        var cell = (UnityScript.Lang.Array)Regex.Split((string)line, "\\t");
         arr.RemoveAt(rand);
         // Starts the one-second timer; every exit from a question must call CancelInvoke, or a
         // second timer would count twice as fast.
@@ -239,7 +237,6 @@ public class brain : MonoBehaviour
 
     public virtual void roundsCount()
     {
-        var flag = true;
         // Moves to the next category when the rounds run out, or when no category is loaded and
         // the counter is not negative.
         if (roundsCounter <= 0 || currentdb == null && roundsCounter >= 0)
@@ -249,13 +246,12 @@ public class brain : MonoBehaviour
             {
                 // An unselected category leaves currentdb null, so the next Update frame tries the
                 // following index.
-                if (selectedCats2[catCounter] == flag)
+                if (selectedCats2[catCounter])
                 {
                     currentdb = dbArray[catCounter];
                     roundsCounter = roundsPerCat;
                     // Lines must end with CRLF; a file using only LF would come back as one line.
-                    var text = "\\r\\n";
-                    arr = (UnityScript.Lang.Array)Regex.Split(currentdb.text, text);
+                    arr = Regex.Split(currentdb.text, "\\r\\n");
                 }
                 else
                     currentdb = null;
