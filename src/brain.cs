@@ -331,11 +331,4 @@ public class brain : MonoBehaviour
             roundsCounter++;
         }
     }
-
-    public brain()
-    {
-        adsState = true;
-        catCounter = -1;
-        countDownTime = 10;
-    }
 }
