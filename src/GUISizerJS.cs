@@ -41,7 +41,7 @@ public class GUISizerJS
 
     public static void EndGUI()
     {
-        GUI.matrix = (Matrix4x4)(stack[stack.Count - 1]);
+        GUI.matrix = (Matrix4x4)stack[stack.Count - 1];
         stack.RemoveAt(stack.Count - 1);
     }
 
@@ -59,14 +59,14 @@ public class GUISizerJS
 
     private static void ComputeScaleAndOffset()
     {
-        float num = Screen.width;
-        float num2 = Screen.height;
-        float num3 = num / num2;
+        float screenWidth = Screen.width;
+        float screenHeight = Screen.height;
+        float screenAspect = screenWidth / screenHeight;
         scale = 1f;
         offset = Vector3.zero;
         // Example: on a 1080x1920 screen the ratio 0.5625 is below 0.625, so scale = 0.9 and
         // offset.y = (1920 - 1728) / 2 = 96.
-        if (num3 >= width / height)
+        if (screenAspect >= width / height)
         {
             scale = Screen.height / height;
             offset.x += (Screen.width - width * scale) * 0.5f;
