@@ -28,11 +28,10 @@ public class questionCalc : MonoBehaviour
     /// </summary>
     public static object arraySplitter(object arr, int split)
     {
-        var text = "\\t";
-        object obj = arr;
+        object line = arr;
         if (!(arr is string))
-            obj = RuntimeServices.Coerce(obj, typeof (string));
-        var array = new UnityScript.Lang.Array((System.Collections.IEnumerable)Regex.Split((string)obj, text));
+            line = RuntimeServices.Coerce(line, typeof (string));
+        var array = new UnityScript.Lang.Array((System.Collections.IEnumerable)Regex.Split((string)line, "\\t"));
         return array[split];
     }
 }
