@@ -94,7 +94,7 @@ public class drawgui : MonoBehaviour
     public static IEnumerator drawMenu(Texture2D background)
     {
         if (menuSelection == 0 && brain.startGame == 0)
-            GUI.DrawTexture(new Rect(0, 0, 1200, 1920), background);
+            GUI.DrawTexture(new Rect(0, 0, GUISizerJS.width, GUISizerJS.height), background);
         GUI.Label(new Rect(-600, -500, 2400, 650), string.Empty, GUI.skin.customStyles[4]);
         if (menuSelection == 0)
         {
@@ -130,7 +130,7 @@ public class drawgui : MonoBehaviour
             }
             GUI.Label(new Rect(200, 350, 800, 200), "<b>Rounds:</b>\n" + "<size=70><b>" + brain.roundsPerCat + "</b></size>");
             // Cast to int cuts off the fraction, giving 3 to 100 rounds per category.
-            brain.roundsPerCat = (int)GUI.HorizontalSlider(new Rect(200, 550, 794, 90), (float)brain.roundsPerCat, 3f, 100f);
+            brain.roundsPerCat = (int)GUI.HorizontalSlider(new Rect(200, 550, 794, 90), brain.roundsPerCat, 3f, 100f);
             if (!brain.credits)
             {
                 if (GUI.Button(new Rect(203, 1510, 794, 200), "Credits", GUI.skin.customStyles[5]))
